@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Equipment slot that forwards equip and unequip calls to the player's stats on the root object.
+/// </summary>
+public class bodySlot : MonoBehaviour,wearingSlot
+{
+    playerStat playerStatScript;
+    void Start(){
+        playerStatScript = transform.root.GetComponent<playerStat>();
+    }
+    public void applyWearingSlot(int index)
+    {
+        playerStatScript.WearingSlot(index);
+    }
+    public void cancelWearingSlot(int index)
+    {
+        playerStatScript.UnwearingSlot(index);
+    }
+}
