@@ -13,6 +13,13 @@ public class multiPrefab_BasicAttack : MonoBehaviour
     }
 
     [PunRPC]
+    void setUser_n_Damage(string _user, float amount)
+    {
+        setUser(_user);
+        setDamage(amount);
+    }
+
+    [PunRPC]
     void setUser(string player_name)
     {
         print(player_name);
