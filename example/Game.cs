@@ -357,6 +357,7 @@ public static class Game
         var slime = Pooled(Obj("slime", P, typeof(PhotonView), typeof(SpriteRenderer), typeof(Animator), typeof(BoxCollider2D), typeof(showDamageText), typeof(Enemy)));
         slime.tag = "enemy";
         Set(slime.GetComponent<Enemy>(), "data", data);
+        slime.GetComponent<Enemy>().detectionRange = 6;
 
         var player = Pooled(Player(punch, skills));
 

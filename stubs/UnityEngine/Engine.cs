@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var go in objects) Kill(go);
+            foreach (var go in objects.ToList()) Kill(go);
             objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); later.Clear(); contacts.Clear();
             Scenes.Clear(); Keys.Clear(); Axes.Clear(); Drawn.Clear();
             MouseDown = PointerOverUI = false; now = 0; frame = 0; pendingScene = -1; Errors = 0;
