@@ -291,8 +291,8 @@ public static class Game
         Set(bomb.GetComponent<bomb>(), "timeWait", 2f);
         Set(bomb.GetComponent<bomb>(), "explodeSprite", new Sprite { name = "explosion" });
         Set(bomb.GetComponent<bomb>(), "text", Add<TextMeshPro>(Obj("bombTimer", bomb.transform)));
-        bomb.GetComponent<bombMove>().speed = 8;
-        bomb.GetComponent<bombMove>().lerpTime = 2;
+        bomb.GetComponent<bombMove>().speed = 3;
+        bomb.GetComponent<bombMove>().lerpTime = 3;
 
         var heal = Pooled(Obj("HealEffect", P, typeof(PhotonView), typeof(SpriteRenderer), typeof(keepfade), typeof(forceDelete)));
         heal.GetComponent<keepfade>().fade_power = 2;
