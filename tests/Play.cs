@@ -27,5 +27,5 @@ public abstract class Play
 
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
     protected static playerStat Stat => Find<playerStat>();
-    protected static string Text(string name) => GameObject.FindObjectsOfType<TMPro.TMP_Text>().FirstOrDefault(t => t.name == name)?.text;
+    protected static string Text(string name) => GameObject.FindObjectsOfType<TMPro.TMP_Text>().FirstOrDefault(t => t.name == name && t.enabled)?.text;
 }
