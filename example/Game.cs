@@ -481,7 +481,7 @@ public static class Game
         var holder = root.GetComponent<itemHolder>();
         holder.itemHolderTransform = Obj("itemHolder", r).transform;
         holder.itemIcon = Add<SpriteRenderer>(Obj("itemIcon", holder.itemHolderTransform));
-        ui.AttackingContent = setup.AttackingList = Obj("attackingContent", r).gameObject;
+        ui.AttackingContent = setup.AttackingList = Obj("attackingContent", r);
         var testSlash = Obj("testSlash", ui.AttackingContent.transform, typeof(PhotonView), typeof(slahSkill)).GetComponent<slahSkill>();
         (testSlash.skill_id, testSlash.cooldownTime, testSlash.mana_use) = (1, 1, 10);
         Add<testSkill>(Obj("testSkill", r)).skill = testSlash;

@@ -66,7 +66,7 @@ namespace UnityEngine
             foreach (var i in invokes.ToList().Where(i => now >= i.at - 1e-6))
             {
                 if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-                if (i.owner) Call(i.owner, i.method);
+                if (i.owner) Send(i.owner, i.method);
             }
             Drawn.Clear();
             foreach (var m in Running().Where(m => m.started)) Send(m, "OnGUI");
@@ -106,9 +106,6 @@ namespace UnityEngine
             var m = Method(c.GetType(), name, args.Length);
             if (m != null) Guard(() => m.Invoke(c, args));
         }
-
-        /// <summary>Calls a method by name, as Invoke does.</summary>
-        internal static void Call(Component c, string name) => Send(c, name);
 
         /// <summary>Runs an action; an exception is printed as Unity's console prints it, and play goes on.</summary>
         public static void Guard(Action action)

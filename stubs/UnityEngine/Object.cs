@@ -28,8 +28,6 @@ namespace UnityEngine
         public override int GetHashCode() => id;
         public override string ToString() => name;
 
-        public static T Instantiate<T>(T original) where T : Object
-            => (T)(Object)Engine.Clone((GameObject)(Object)original, null, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object
             => (T)(Object)Engine.Clone((GameObject)(Object)original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -50,7 +48,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -60,7 +57,6 @@ namespace UnityEngine
             foreach (var t in components.Where(t => t != typeof(RectTransform))) AddComponent(t);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
