@@ -47,7 +47,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
         static List<MonoBehaviour> Running()
-            => Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(m => m.enabled).ToList();
+            => Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.enabled).ToList();
 
         /// <summary>Runs an action on the next frame, before anything else in it.</summary>
         public static void Later(Action action) => later.Add(action);
@@ -262,19 +262,20 @@ namespace UnityEngine
             return null;
         }
 
-        internal static List<Collider2D> Colliders() => Live().SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+        internal static List<Collider2D> Colliders() => Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
 
         static void Physics()
         {
-            foreach (var rb in Live().SelectMany(g => g.components).OfType<Rigidbody2D>())
+            foreach (var rb in Object.FindObjectsOfType<Rigidbody2D>())
                 rb.transform.position += (Vector3)(rb.velocity * FrameTime);
             var cols = Colliders();
+            var bodied = cols.Where(c => Body(c) != null).ToHashSet();
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     var (a, b) = cols[i].id < cols[j].id ? (cols[i], cols[j]) : (cols[j], cols[i]);
-                    if ((Body(a) != null || Body(b) != null) && a.Overlaps(b)) touching.Add((a, b));
+                    if ((bodied.Contains(a) || bodied.Contains(b)) && a.Overlaps(b)) touching.Add((a, b));
                 }
             var before = contacts;
             contacts = touching;
