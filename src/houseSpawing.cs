@@ -18,7 +18,7 @@ public class houseSpawing : MonoBehaviour
     [PunRPC]
     void moveHousePos(){
         print(pv.Owner.NickName + " did it!");
-        GameObject clone = Instantiate(playerHouse,housePos);
+        GameObject clone = Instantiate(playerHouse,housePos.position,housePos.rotation);
         print(housePos.position);
         // Every client shifts the same way, so all clients keep the same next position as long as
         // the calls arrive in order.
@@ -26,7 +26,7 @@ public class houseSpawing : MonoBehaviour
     }
 
     public void spawningPlayerHouse(){
-        pv.RPC("moveHousePos",RpcTarget.All);
+        pv.RPC("moveHousePos",RpcTarget.AllBuffered);
     }
 
     public Vector3 housePosGive(){

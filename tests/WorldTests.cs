@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +12,10 @@ public class WorldTests : Play
         Assert.Equal(1.3f, Stat.multi_magic);
         Assert.Equal(80, Stat.currenthp);
         Assert.Equal(new Vector3(0, 15), Stat.player_house_pos);
-        Assert.NotNull(GameObject.FindObjectOfType<houseSpawing>().housePos.Find("house(Clone)"));
+        // The next player's house goes 20 units on, and the first stays where it was placed.
+        Find<houseSpawing>().spawningPlayerHouse();
+        var houses = GameObject.FindObjectsOfType<Transform>().Where(t => t.name == "house(Clone)").Select(t => t.position);
+        Assert.Equal(new[] { new Vector3(0, 15), new Vector3(20, 15) }, houses.OrderBy(p => p.x));
     }
 
     [Fact]
