@@ -40,6 +40,10 @@ public class movement : MonoBehaviour
             
 
             move();
+        }else if(pv.IsMine){
+            // Typing stops the player where it stands, so it does not slide on.
+            rb.velocity = new Vector2(0,0);
+            animator.SetFloat("speed",0);
         }
        
     }

@@ -28,6 +28,14 @@ public class WorldTests : Play
         Assert.InRange(player.position.x, 2.3f, 2.5f);
         Do("type chat hi", "move 1 0 1");
         Assert.InRange(player.position.x, 2.3f, 2.5f);
+        // Focusing the chat while still walking stops the player.
+        Do("press send");
+        Engine.Axes["Horizontal"] = 1;
+        Do("wait 0.5", "type chat hi");
+        Engine.Axes.Clear();
+        float at = player.position.x;
+        Do("wait 1");
+        Assert.Equal(at, player.position.x);
     }
 
     [Fact]
