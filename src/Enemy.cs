@@ -119,9 +119,11 @@ public class Enemy : MonoBehaviour
                 }
                 
                 // โหลดรูป texture สีแดง
-                redTexture = new Texture2D(1, 1);
-                redTexture.SetPixel(0, 0, new Color(1f, 0f, 0f, 0.5f));
-                redTexture.Apply();
+                if(redTexture == null){
+                    redTexture = new Texture2D(1, 1);
+                    redTexture.SetPixel(0, 0, new Color(1f, 0f, 0f, 0.5f));
+                    redTexture.Apply();
+                }
 
                 // Attacks need both the cooldown flag and a distance under 1 unit, which is
                 // tighter than detectionRange.

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -34,10 +35,17 @@ public class CombatTests : Play
         Enter();
         Do("wait 12");
         Assert.Equal(2, GameObject.FindObjectsOfType<Enemy>().Length);
-        var enemy = Find<Enemy>().transform.position;
+        var slime = Find<Enemy>();
+        var enemy = slime.transform.position;
         Do($"move 1 0 {(enemy.x - 3) / 2}", "wait 3");
         Assert.True(Stat.currenthp < 100);
         Assert.Contains(Engine.Drawn, d => d.StartsWith("box"));
+        // The health bar's texture is made once while the player stays near, not every frame.
+        var bar = typeof(Enemy).GetField("redTexture", BindingFlags.NonPublic | BindingFlags.Instance);
+        var texture = bar.GetValue(slime);
+        Do("wait 0.1");
+        Assert.NotNull(texture);
+        Assert.Same(texture, bar.GetValue(slime));
         var player = Find<playerSetup>().transform.position;
         for (int i = 0; i < 8; i++) Do($"aim {player.x + 1} {player.y}", "click", "wait 0.5");
         Assert.Contains("deathAnimationLength", printed.ToString());
