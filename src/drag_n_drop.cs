@@ -38,8 +38,8 @@ public class drag_n_drop : MonoBehaviour, IPointerDownHandler, IBeginDragHandler
             target.anchoredPosition = previous_position;
         }else{
             // The hit object is taken to be two levels under the slot, which depends on the slot
-            // prefab's layout.
-            if(eventData.pointerCurrentRaycast.gameObject.transform.parent.parent.GetComponent<slotInventory>() != null){
+            // prefab's layout; one with no grandparent is not in a slot.
+            if(eventData.pointerCurrentRaycast.gameObject.transform.parent.parent != null && eventData.pointerCurrentRaycast.gameObject.transform.parent.parent.GetComponent<slotInventory>() != null){
                 // Only empty targets are accepted; dropping on a full slot just snaps back.
                 if(eventData.pointerCurrentRaycast.gameObject.transform.parent.parent.GetComponent<slotInventory>().isFull != true){
                     slotInventory targetSlot = eventData.pointerCurrentRaycast.gameObject.transform.parent.parent.GetComponent<slotInventory>();

@@ -31,6 +31,15 @@ public class InventoryTests : Play
     }
 
     [Fact]
+    public void DroppingOnTheDialogLeavesTheItemInItsSlot()
+    {
+        Enter();
+        Do("move 0 -1 1.5", "move 1 0 1", "move -1 0 1", "move 0 1 1.5", "move -1 0 1.5", "key space", "wait 0.5");
+        Do("press openInventory", "drag slot0 talkerImg");
+        Assert.Equal(("Apple", 0), (Text("slot0Name"), Engine.Errors));
+    }
+
+    [Fact]
     public void NothingIsUsedAtFullHp()
     {
         Enter();
