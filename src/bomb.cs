@@ -36,9 +36,9 @@ public class bomb : MonoBehaviour
             text.gameObject.SetActive(false);
             explode();
             // Removal waits until one second after detonation, and only the owner sends it so it
-            // is sent once.
+            // is sent once; AllBuffered also removes the bomb for clients who join later.
             if(timeWait <= -1 && pv.IsMine){
-                pv.RPC("destroySelf",RpcTarget.All);
+                pv.RPC("destroySelf",RpcTarget.AllBuffered);
             }
         }
     }
