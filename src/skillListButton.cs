@@ -62,7 +62,8 @@ public class skillListButton : MonoBehaviour
         isEquipedSquare = transform.Find("isEquiped").gameObject;
         uiPlayerScript = transform.root.GetComponent<uiPlayer>();
         button = GetComponent<Button>();
-        //call function to select skill
+        //call function to select skill, once however often this runs
+        button.onClick.RemoveAllListeners();
         button.onClick.AddListener(()=>uiPlayerScript.onClickEachSkillListButton(GetComponent<skillListButton>()));
 
 
