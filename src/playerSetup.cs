@@ -97,6 +97,8 @@ public class playerSetup : MonoBehaviour
         textOnline.SetActive(true);
         textOnline.GetComponent<TextMeshPro>().text = context;
 
+        // A newer message gets its own two seconds.
+        StopAllCoroutines();
         StartCoroutine(waitForSec(2));
     }
 
