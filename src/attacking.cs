@@ -63,14 +63,14 @@ public class attacking : MonoBehaviour
     /// Damage comes from the stat matching the item's weapon type; an unknown id or type keeps the
     /// old damage.
     /// </summary>
-    public void changeDamage_use(int index){
+    public void changeDamage_use(int item_id){
         itemListMaster itemMaster = FindObjectOfType<itemListMaster>();
         playerStat stat = transform.root.GetComponent<playerStat>();
         // Multipliers are refreshed first so the apply_ values read below are current.
         stat.updateStatMulti();
 
         foreach(itemStruct item in itemMaster.itemList){
-            if(item.item_id == index){
+            if(item.item_id == item_id){
                 if(item.weapon_type == itemStruct.Weapon_type.Melee){
                     damage_use = stat.apply_melee;
                 }

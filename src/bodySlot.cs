@@ -9,12 +9,12 @@ public class bodySlot : MonoBehaviour,wearingSlot
     void Start(){
         playerStatScript = transform.root.GetComponent<playerStat>();
     }
-    public void applyWearingSlot(int index)
+    public void applyWearingSlot(int item_id)
     {
-        playerStatScript.WearingSlot(index);
+        playerStatScript.WearingSlot(item_id);
     }
-    public void cancelWearingSlot(int index)
+    public void cancelWearingSlot(int item_id)
     {
-        playerStatScript.UnwearingSlot(index);
+        playerStatScript.UnwearingSlot(item_id);
     }
 }

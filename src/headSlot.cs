@@ -11,11 +11,11 @@ public class headSlot : MonoBehaviour,wearingSlot
         playerStatScript = transform.root.GetComponent<playerStat>();
     }
 
-    public void applyWearingSlot(int index){
-       playerStatScript.WearingSlot(index);
+    public void applyWearingSlot(int item_id){
+       playerStatScript.WearingSlot(item_id);
     }
 
-    public void cancelWearingSlot(int index){
-        playerStatScript.UnwearingSlot(index);
+    public void cancelWearingSlot(int item_id){
+        playerStatScript.UnwearingSlot(item_id);
     }
 }

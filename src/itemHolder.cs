@@ -21,10 +21,10 @@ public class itemHolder : MonoBehaviour
     }
 
     [PunRPC]
-    void changeItemIcon(int index){
+    void changeItemIcon(int item_id){
         
         foreach(itemStruct item in itemMaster.itemList){
-            if(item.item_id == index){
+            if(item.item_id == item_id){
               itemIcon.sprite = item.item_icon;  
             }
         }

@@ -275,11 +275,11 @@ public class playerStat : MonoBehaviour
     public int maxLuxPoint;
 
     
-    public void WearingSlot(int index){
+    public void WearingSlot(int item_id){
 
         itemListMaster itemListMasterScript = FindObjectOfType<itemListMaster>();
         foreach(itemStruct _item in itemListMasterScript.itemList){
-            if(_item.item_id == index){
+            if(_item.item_id == item_id){
 
             
 
@@ -300,11 +300,11 @@ public class playerStat : MonoBehaviour
 
     }
 
-    public void UnwearingSlot(int index){
+    public void UnwearingSlot(int item_id){
 
         itemListMaster itemListMasterScript = FindObjectOfType<itemListMaster>();
         foreach(itemStruct _item in itemListMasterScript.itemList){
-            if(_item.item_id == index){
+            if(_item.item_id == item_id){
 
                 hp_wear -= _item.hp_increase;
                 melee_wear -= _item.melee_increase;

@@ -19,17 +19,17 @@ public class weaponSlot : MonoBehaviour, wearingSlot
       playerStatScript = transform.root.GetComponent<playerStat>();
     }
     
-    public void applyWearingSlot(int index){
-      playerStatScript.WearingSlot(index);
+    public void applyWearingSlot(int item_id){
+      playerStatScript.WearingSlot(item_id);
 
       attacking playerAttack = pv.GetComponent<attacking>();
-      playerAttack.changeBasicAttack(index);
+      playerAttack.changeBasicAttack(item_id);
     }
 
-    public void cancelWearingSlot(int index){
-      playerStatScript.UnwearingSlot(index);
+    public void cancelWearingSlot(int item_id){
+      playerStatScript.UnwearingSlot(item_id);
 
-      // Unequipping resets the basic attack to index 0.
+      // Unequipping resets the basic attack to item 0.
       pv.GetComponent<attacking>().changeBasicAttack(0);
     }
 
