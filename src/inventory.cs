@@ -23,8 +23,8 @@ public class inventory : MonoBehaviour
             }
         }
 
-        foreach(slotInventory slot2 in slots){
-            if(slot2.isFull == false){
+        foreach(slotInventory slot in slots){
+            if(slot.isFull == false){
                 return false;
             }
         }
@@ -47,10 +47,10 @@ public class inventory : MonoBehaviour
                     }
                 }
 
-                foreach(slotInventory slot2 in slots){
-                    if(slot2.isFull ==false){
-                        slot2.applyInfo(item.item_id);
-                        slot2.changeAmountOfItem(1);
+                foreach(slotInventory slot in slots){
+                    if(slot.isFull ==false){
+                        slot.applyInfo(item.item_id);
+                        slot.changeAmountOfItem(1);
                         return;
                     }
                 }

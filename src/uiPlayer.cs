@@ -375,19 +375,18 @@ public class uiPlayer : MonoBehaviour
 
         itemListMaster itemM = FindObjectOfType<itemListMaster>();
         foreach(itemStruct i in itemM.itemList){
-            itemStruct target_i = i;
-            if(target_i.item_id == itemIdThatWillFind){
-                inventoryItemDetail_icon.sprite = target_i.item_icon;
-                inventoryItemDetail_name.text = target_i.item_name;
-                inventoryItemDetail_detail.text = target_i.item_detail;
-                inventoryItemDetail_type.text = "Type : " + target_i.item_type.ToString();
+            if(i.item_id == itemIdThatWillFind){
+                inventoryItemDetail_icon.sprite = i.item_icon;
+                inventoryItemDetail_name.text = i.item_name;
+                inventoryItemDetail_detail.text = i.item_detail;
+                inventoryItemDetail_type.text = "Type : " + i.item_type.ToString();
 
                 inventoryItemDetail_button.gameObject.SetActive(true);
                 // Only Food and Potion get an action button, and its caption is set from the type:
                 // Eat or Use.
-                if(target_i.item_type == itemStruct.Item_type.Food){
+                if(i.item_type == itemStruct.Item_type.Food){
                     inventoryItemDetail_button.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "Eat";
-                }else if(target_i.item_type == itemStruct.Item_type.Potion){
+                }else if(i.item_type == itemStruct.Item_type.Potion){
                     inventoryItemDetail_button.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "Use";
                 }else{
                     inventoryItemDetail_button.gameObject.SetActive(false);
@@ -423,15 +422,14 @@ public class uiPlayer : MonoBehaviour
         }
 
         foreach(itemStruct i in itemM.itemList){
-            itemStruct res_i = i;
-            if(res_i.item_id == thatItemID){
-                playerStatScript.increaseCurrentHp(res_i.hp_increase);
-                playerStatScript.increaseCurrentMana(res_i.mana_increase);
+            if(i.item_id == thatItemID){
+                playerStatScript.increaseCurrentHp(i.hp_increase);
+                playerStatScript.increaseCurrentMana(i.mana_increase);
                 targetSlot.changeAmountOfItem(-1); // consume
 
-                if(res_i.item_type.Equals(itemStruct.Item_type.Food)){
+                if(i.item_type.Equals(itemStruct.Item_type.Food)){
                     GetComponent<sound_effect>().play_eat_sound();
-                }else if(res_i.item_type.Equals(itemStruct.Item_type.Potion)){
+                }else if(i.item_type.Equals(itemStruct.Item_type.Potion)){
                     GetComponent<sound_effect>().play_heal_sound();
                 }
 
