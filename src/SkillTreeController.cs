@@ -22,8 +22,7 @@ public class SkillTreeController : MonoBehaviour
         if (self.isLearn)
             return;
         
-        int p = self.pointNeed;
-        if(playerStatScripg.point < p){
+        if(playerStatScripg.point < self.pointNeed){
             return;
         }else if(!self.checkCanLearn()){
             return;
@@ -34,7 +33,7 @@ public class SkillTreeController : MonoBehaviour
         self.setLearnSkill();
         checkAllLineRelation();
         // Points are taken off only after every check has passed.
-        playerStatScripg.reducePoint(p);
+        playerStatScripg.reducePoint(self.pointNeed);
     }
 
     public void checkAllLineRelation(){

@@ -32,6 +32,6 @@ public class bombSkill : skillSet
         if(!pv.IsMine)return;
         Vector3 difference = Input.mousePosition - Camera.main.WorldToScreenPoint(transform.position);
         float rotZ = Mathf.Atan2(difference.y,difference.x) * Mathf.Rad2Deg;
-        GameObject spawnAttack = PhotonNetwork.Instantiate("bomb",transform.position,Quaternion.AngleAxis(rotZ, Vector3.forward));
+        PhotonNetwork.Instantiate("bomb",transform.position,Quaternion.AngleAxis(rotZ, Vector3.forward));
     }
 }

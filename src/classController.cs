@@ -12,7 +12,7 @@ public class classController : MonoBehaviour
     public void setContentOfSkillTree(string _className){
         foreach(classStruct newClass in classes){
             if(newClass.ClassName == _className){
-                GameObject skilltree = Instantiate(newClass.skilltree,contentOfSkillTree.transform);
+                Instantiate(newClass.skilltree,contentOfSkillTree.transform);
             }
         }
     }

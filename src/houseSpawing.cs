@@ -18,7 +18,7 @@ public class houseSpawing : MonoBehaviour
     [PunRPC]
     void moveHousePos(){
         print(pv.Owner.NickName + " did it!");
-        GameObject clone = Instantiate(playerHouse,housePos.position,housePos.rotation);
+        Instantiate(playerHouse,housePos.position,housePos.rotation);
         print(housePos.position);
         // Every client shifts the same way, so all clients keep the same next position as long as
         // the calls arrive in order.
