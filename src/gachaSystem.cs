@@ -190,8 +190,8 @@ public class gachaSystem : MonoBehaviour
     public void updateUIGachaBoard(){
         legendPointText.text = currentLegendPoint.ToString() + " / " + maxLegendPoint.ToString();
         luxPointText.text = currentLuxPoint.ToString() + " / " + maxLuxPoint.ToString();
-        legendPointSlider.value = (float)currentLegendPoint / (float)maxLegendPoint;
-        luxPointSlider.value = (float)currentLuxPoint / (float)maxLuxPoint;
+        legendPointSlider.value = (float)currentLegendPoint / maxLegendPoint;
+        luxPointSlider.value = (float)currentLuxPoint / maxLuxPoint;
 
     }
 

@@ -34,7 +34,7 @@ public class teleportSkill : skillSet
     }
 
     void teleportByMouse(){
-        Vector2 v = (Vector2) Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Out-of-range clicks do nothing, but the skill still goes on cooldown and spends its use.
         if(Vector2.Distance(v, pv.transform.position) < usable_distance){
             pv.transform.position = v;
