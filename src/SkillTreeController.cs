@@ -5,13 +5,13 @@ using UnityEngine.EventSystems;
 public class SkillTreeController : MonoBehaviour
 {
 
-    playerStat playerStatScripg;
+    playerStat playerStatScript;
 
     public GameObject detailBoard;
     public TextMeshProUGUI detailText;
     
     void Start() {
-        playerStatScripg = transform.root.GetComponent<playerStat>();
+        playerStatScript = transform.root.GetComponent<playerStat>();
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public class SkillTreeController : MonoBehaviour
         if (self.isLearn)
             return;
         
-        if(playerStatScripg.point < self.pointNeed){
+        if(playerStatScript.point < self.pointNeed){
             return;
         }else if(!self.checkCanLearn()){
             return;
@@ -33,7 +33,7 @@ public class SkillTreeController : MonoBehaviour
         self.setLearnSkill();
         checkAllLineRelation();
         // Points are taken off only after every check has passed.
-        playerStatScripg.reducePoint(self.pointNeed);
+        playerStatScript.reducePoint(self.pointNeed);
     }
 
     public void checkAllLineRelation(){
@@ -44,7 +44,7 @@ public class SkillTreeController : MonoBehaviour
         }
     }
 
-    public void showDeatilBoard(PointerEventData data, checkLineSkill target){
+    public void showDetailBoard(PointerEventData data, checkLineSkill target){
         detailBoard.SetActive(true);
         Vector3 positionTarget = target.transform.position;
         // Puts the board 217 units to the right of the hovered node, at the same height.

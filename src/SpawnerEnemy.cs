@@ -55,11 +55,11 @@ public class SpawnerEnemy : MonoBehaviour
             // Counted only when something is actually spawned; each death takes one off.
             currentSpawnCount += 1;
 
-            // Attach the OnEnemyDeath method to the EnemyHealth event
-            Enemy enemyHealth = newEnemy.GetComponent<Enemy>();
-            if (enemyHealth != null)
+            // Attach the OnEnemyDeath method to the enemy's OnDeath event
+            Enemy enemy = newEnemy.GetComponent<Enemy>();
+            if (enemy != null)
             {
-                enemyHealth.OnDeath += OnEnemyDeath;
+                enemy.OnDeath += OnEnemyDeath;
             }
         }
         else

@@ -41,7 +41,7 @@ public class checkLineSkill : MonoBehaviour
         EventTrigger.Entry entry_hover = new EventTrigger.Entry();
 		entry_hover.eventID = EventTriggerType.PointerEnter;
 		// Hover and exit events show and hide the node's detail board on the tree controller.
-		entry_hover.callback.AddListener((BaseEventData data) => { root.showDeatilBoard((PointerEventData)data,self); });
+		entry_hover.callback.AddListener((BaseEventData data) => { root.showDetailBoard((PointerEventData)data,self); });
         EventTrigger.Entry entry_exit = new EventTrigger.Entry();
 		entry_exit.eventID = EventTriggerType.PointerExit;
 		entry_exit.callback.AddListener((BaseEventData data) => { root.hideDetailBoard((PointerEventData)data); });

@@ -44,8 +44,8 @@ public class skillListButton : MonoBehaviour
         
 
 
-        skillListMaster skillListMasterScipt = FindObjectOfType<skillListMaster>();
-        foreach(skillinfoStruct _skill in skillListMasterScipt.skillList){
+        skillListMaster skillListMasterScript = FindObjectOfType<skillListMaster>();
+        foreach(skillinfoStruct _skill in skillListMasterScript.skillList){
             if(_skill.skill_id == _skill_id){
                 icon = _skill.icon;
                 skillName = _skill.skillName;

@@ -80,13 +80,13 @@ public class slotInventory : MonoBehaviour
   }
 
   public void applyToButton(){
-    Button us = GetComponent<Button>();
+    Button button = GetComponent<Button>();
     uiPlayer uiPlayerScript = transform.root.GetComponent<uiPlayer>();
 
     // Removing the old listeners first keeps repeated calls from opening the board more than once
     // per click.
-    us.onClick.RemoveAllListeners();
-    us.onClick.AddListener(()=>uiPlayerScript.openInventoryDetailBoard(this));
+    button.onClick.RemoveAllListeners();
+    button.onClick.AddListener(()=>uiPlayerScript.openInventoryDetailBoard(this));
   }
 
   /// <summary>
